@@ -25,7 +25,7 @@ public class CharacterSelectionScene : MonoBehaviour {
 		// queue another voice coroutine.
 		if (selection == CharacterSelection.Sorceress) return;
 		selection = CharacterSelection.Sorceress;
-		archerStartButton.SetActive (true);
+		sorceressStartButton.SetActive (true);
 
 		sorceressAnimator.Play ("Selected");
 		archerAnimator.Play ("Idle");

@@ -1,0 +1,9 @@
+namespace Assets.Scripts.Services
+{
+    /// <summary>
+    /// What IWebService returns; nothing reads it yet.
+    /// </summary>
+    class WebServiceDto
+    {
+    }
+}
