@@ -7,6 +7,7 @@ public class AwardMusic : MonoBehaviour {
 
     [SerializeField] private BackgroundMusic backgroundSound;
     private AudioSource awardSoundSource;
+    private Coroutine resumeCoroutine;
 
     public static AwardMusic Instance { get; private set; }
 
@@ -17,14 +18,18 @@ public class AwardMusic : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Pauses the background music for the length of the clip. Each call schedules its own resume.
+    /// Pauses the background music for the length of the clip. A new call replaces the resume
+    /// that an earlier one scheduled.
     /// </summary>
     public void PlaySound(AudioClip clip) {
         backgroundSound.Pause();
         awardSoundSource.clip = clip;
         awardSoundSource.Play();
 
-        StartCoroutine(ResumeBackground(clip.length));
+        if (resumeCoroutine != null) {
+            StopCoroutine(resumeCoroutine);
+        }
+        resumeCoroutine = StartCoroutine(ResumeBackground(clip.length));
     }
 
     IEnumerator ResumeBackground(Single delay) {

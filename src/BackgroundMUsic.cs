@@ -6,6 +6,7 @@ public class BackgroundMusic : MonoBehaviour {
 
     private Boolean mainEnemyAwaked = false;
 	private Boolean scareSoundPlaying = false;
+    private Boolean paused = false;
 
     private AudioSource backgroundSoundSource;
 	[SerializeField] private AudioClip backgroundClip;
@@ -17,8 +18,8 @@ public class BackgroundMusic : MonoBehaviour {
 
     void Update() {
         // After the level's first 10 seconds, any frame where the source isn't playing starts it
-        // again.
-        if (Time.timeSinceLevelLoad > 10 && !backgroundSoundSource.isPlaying) {
+        // again, unless Pause holds it until Resume.
+        if (Time.timeSinceLevelLoad > 10 && !paused && !backgroundSoundSource.isPlaying) {
             backgroundSoundSource.Play();
         }
 	}
@@ -40,6 +41,7 @@ public class BackgroundMusic : MonoBehaviour {
 	}
 
     public void Pause() {
+        paused = true;
         backgroundSoundSource.Pause();
     }
 
@@ -47,6 +49,7 @@ public class BackgroundMusic : MonoBehaviour {
     /// Calls Play rather than UnPause.
     /// </summary>
     public void Resume() {
+        paused = false;
         backgroundSoundSource.Play();
     }
 }

@@ -25,6 +25,7 @@ public class CharacterSelectionScene : MonoBehaviour {
 		// queue another voice coroutine.
 		if (selection == CharacterSelection.Sorceress) return;
 		selection = CharacterSelection.Sorceress;
+		StopAllCoroutines ();
 		sorceressStartButton.SetActive (true);
 
 		sorceressAnimator.Play ("Selected");
@@ -57,6 +58,7 @@ public class CharacterSelectionScene : MonoBehaviour {
 	public void ArcherChosen(){
 		if (selection == CharacterSelection.Archer) return;
 		selection = CharacterSelection.Archer;
+		StopAllCoroutines ();
 		archerStartButton.SetActive (true);
 
 		sorceressAnimator.Play ("Idle");

@@ -31,7 +31,7 @@ public class FireBreath : MonoBehaviour
         int numEnter = ps.GetTriggerParticles(ParticleSystemTriggerEventType.Enter, enterParticles);
         // Deals one hit per passed gate, however many particles entered.
         if (numEnter > 0 && gate.TryEnter())
-            player.DamagePlayer(damagePerSecond);
+            player.DamagePlayer(damagePerSecond * (float)damagePerPeriod);
     }
 
 }

@@ -89,10 +89,10 @@ namespace Tests
             Assert.Equal(100f, Scene.Get<float>(player, "health"));
             Enter(3);
             Enter(3);
-            Assert.Equal(90f, Scene.Get<float>(player, "health"));
+            Assert.Equal(97f, Scene.Get<float>(player, "health"));
             Thread.Sleep(350);
             Enter(1);
-            Assert.Equal(80f, Scene.Get<float>(player, "health"));
+            Assert.Equal(94f, Scene.Get<float>(player, "health"));
         }
 
         static SorceressShootController Shooter(Player player, float weaponSpeedTime = 2)
@@ -211,7 +211,7 @@ namespace Tests
                 return (float)typeof(ShootController).GetMethod("GetWeaponWaitTime", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(shooter, null);
             }
             Assert.Equal(1.25f, WaitTime(50), 3);
-            Assert.Equal(0.25f, WaitTime(150), 3);
+            Assert.Equal(0.35f, WaitTime(110), 3);
             Assert.Equal(0.1f, WaitTime(300), 3);
         }
 

@@ -107,10 +107,15 @@ namespace Tests
 
             Scene.RunUntil(() => !Scene.Showing(notifications));
             var hidden = DateTime.UtcNow;
+            notifications.Notify("third", "3", 0.05f);
+            Assert.False(Scene.Showing(notifications));
             Assert.Equal("first", Scene.Header(notifications));
             Scene.RunUntil(() => Scene.Showing(notifications));
             Assert.Equal("second", Scene.Header(notifications));
             Assert.True(DateTime.UtcNow - hidden >= TimeSpan.FromSeconds(0.95));
+            Scene.RunUntil(() => !Scene.Showing(notifications));
+            Scene.RunUntil(() => Scene.Showing(notifications));
+            Assert.Equal("third", Scene.Header(notifications));
         }
 
         static DropManager Drops(GameObject owner, params (string prefab, float chance)[] items)

@@ -34,15 +34,21 @@ namespace Tests
         }
 
         [Fact]
-        public void StoppedBackgroundMusicRestartsOnceTheLevelIsTenSecondsOld()
+        public void StoppedBackgroundMusicRestartsOnceTheLevelIsTenSecondsOldButNotDuringAnAward()
         {
             Scene.New();
-            var source = Scene.Get<BackgroundMusic>(Scene.Player(), "backgroundMusic").GetComponent<AudioSource>();
+            var music = Scene.Get<BackgroundMusic>(Scene.Player(), "backgroundMusic");
+            var source = music.GetComponent<AudioSource>();
+            Scene.Set(new GameObject("Award").AddComponent<AwardMusic>(), "backgroundSound", music);
             source.clip = Scene.Clip("background", 60);
             Scene.RunFor(0.2);
             Assert.False(source.isPlaying);
             Scene.RunUntil(() => source.isPlaying, 11);
             Assert.True(Time.timeSinceLevelLoad > 10);
+            AwardMusic.Instance.PlaySound(Scene.Clip("award", 0.3f));
+            Scene.RunFor(0.2);
+            Assert.False(source.isPlaying);
+            Scene.RunUntil(() => source.isPlaying);
         }
 
         [Serializable]

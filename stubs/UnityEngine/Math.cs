@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's value types: Vector3, Quaternion and Color.
+// Stand-in for the Unity engine's value types: Vector3, Quaternion, Color and Color32.
 using System.Globalization;
 
 namespace UnityEngine
@@ -63,5 +63,24 @@ namespace UnityEngine
         }
 
         public static Color white => new Color(1, 1, 1, 1);
+    }
+
+    /// <summary>A colour in 0-255 channels; it converts to Color's 0-1 channels.</summary>
+    public struct Color32
+    {
+        public byte r, g, b, a;
+
+        public Color32(byte r, byte g, byte b, byte a)
+        {
+            this.r = r;
+            this.g = g;
+            this.b = b;
+            this.a = a;
+        }
+
+        public static implicit operator Color(Color32 color)
+        {
+            return new Color(color.r / 255f, color.g / 255f, color.b / 255f, color.a / 255f);
+        }
     }
 }

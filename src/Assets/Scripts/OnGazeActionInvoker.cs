@@ -11,13 +11,13 @@ namespace Assets.Scripts
 	/// </summary>
 	class OnGazeActionInvoker : MonoBehaviour
 	{
-		public Color DefaultColor = new Color(222,199,170,255);
-		public Color HoverColor = new Color(222, 199, 170, 255);
-		public Color PressedColor = new Color(197,194,194,255);
+		public Color DefaultColor = new Color32(222,199,170,255);
+		public Color HoverColor = new Color32(222, 199, 170, 255);
+		public Color PressedColor = new Color32(197,194,194,255);
 
 		public Color buttonBackgroundDefaultColor = Color.white;
-		public Color buttonBackgroundHoverColor = new Color(126, 121, 121, 255);
-		public Color buttonBackgroundPressedColor = new Color(255, 255, 255,88);
+		public Color buttonBackgroundHoverColor = new Color32(126, 121, 121, 255);
+		public Color buttonBackgroundPressedColor = new Color32(255, 255, 255,88);
 
 		public MonoBehaviour Object;
 		public string Method;

@@ -110,9 +110,10 @@ namespace Assets._Project.Scripts
             }
             else
             {
-                // Above 100%, half the base gap is removed first. Each further percent then
-                // subtracts WeaponSpeedTime/200. Example: 150% gives 2-1-0.75 = 0.25 s.
-                result = WeaponSpeedTime - WeaponAnimationtime - (WeaponSpeedTime - WeaponAnimationtime) / 2;
+                // Above 100%, half of WeaponSpeedTime is removed first, as the branch above does
+                // at 100%. Each further percent then subtracts WeaponSpeedTime/200. Example: 110%
+                // gives 3-1-1.5-0.15 = 0.35 s.
+                result = WeaponSpeedTime - WeaponAnimationtime - WeaponSpeedTime / 2;
                 result -= WeaponSpeedTime *(shootingSpeedBoostPercents - 100) / 100 / 2;
             }
             // The floor keeps the gaze loop from waiting zero seconds and firing every frame.

@@ -7,8 +7,8 @@ using UnityEngine.UI;
 namespace Assets._Project.Scripts.Misc
 {
 	/// <summary>
-	/// Queues notifications and shows them one at a time. The panel's active state doubles as the
-	/// "one is showing" flag.
+	/// Queues notifications and shows them one at a time. isShowing stays set from a shown item
+	/// through the one-second gap before the next.
 	/// </summary>
 	public class NotificationManager : MonoBehaviour
 	{
@@ -75,6 +75,7 @@ namespace Assets._Project.Scripts.Misc
 		public const string CompletedLevel1 = "CompletedLevel1";
 
 		List<Notification> notifications;
+		bool isShowing;
 
 		// Use this for initialization
 		void Awake()
@@ -96,9 +97,9 @@ namespace Assets._Project.Scripts.Misc
 				Text = text
 			};
 			notifications.Add(newNotification);
-			// While a notification is visible, new ones only join the queue. The running end
-			// coroutine will show them in order.
-			if (!notification.activeInHierarchy)
+			// While a notification is visible or the gap after it runs, new ones only join the
+			// queue. The running end coroutine will show them in order.
+			if (!isShowing)
 			{
 				ShowNotification();
 			}
@@ -110,6 +111,7 @@ namespace Assets._Project.Scripts.Misc
 			headerField.text = notif.Header;
 			textField.text = notif.Text;
 			notification.SetActive(true);
+			isShowing = true;
 			// Removed once displayed, so the list holds only pending items.
 			notifications.RemoveAt(0);
 			StartCoroutine(ProcessNotifyEnd(notif.Time));
@@ -124,6 +126,10 @@ namespace Assets._Project.Scripts.Misc
 			{
 				yield return new WaitForSeconds(1);
 				ShowNotification();
+			}
+			else
+			{
+				isShowing = false;
 			}
 		}
 	}
