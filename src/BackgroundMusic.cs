@@ -24,7 +24,7 @@ public class BackgroundMusic : MonoBehaviour {
         }
 	}
 	
-	public void PlayBatttleSound() {
+	public void PlayBattleSound() {
 	    // Comparing clips keeps repeated calls, such as one per frame, from restarting the track.
 	    if (backgroundSoundSource.clip != battleClip) {
             backgroundSoundSource.clip = battleClip;

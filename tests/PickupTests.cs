@@ -128,11 +128,11 @@ namespace Tests
         public void DropTakesAnItemWhoseChanceBeatsTheRollElseTheLikeliest()
         {
             Scene.New();
-            Drops(new GameObject("Chest"), ("Never", 0), ("Always", 100)).Dropitem(new Vector3(1, 2, 3));
+            Drops(new GameObject("Chest"), ("Never", 0), ("Always", 100)).DropItem(new Vector3(1, 2, 3));
             Assert.Null(GameObject.Find("Never(Clone)"));
             Assert.Equal("(1.00, 2.00, 3.00)", GameObject.Find("Always(Clone)").transform.position.ToString());
 
-            Drops(new GameObject("Urn"), ("Low", -5), ("High", 0)).Dropitem(new Vector3(0, 0, 0));
+            Drops(new GameObject("Urn"), ("Low", -5), ("High", 0)).DropItem(new Vector3(0, 0, 0));
             Assert.Null(GameObject.Find("Low(Clone)"));
             Assert.NotNull(GameObject.Find("High(Clone)"));
         }

@@ -18,8 +18,8 @@ namespace Tests
             var award = new GameObject("Award").AddComponent<AwardMusic>();
             Scene.Set(award, "backgroundSound", music);
             PlayerLoop.RunFrame();
-            music.PlayBatttleSound();
-            music.PlayBatttleSound();
+            music.PlayBattleSound();
+            music.PlayBattleSound();
             Assert.Equal("battle", source.clip.name);
             Assert.Equal(1, Scene.Printed.Split('\n').Length - 1);
             music.PlayBackgroundSound();

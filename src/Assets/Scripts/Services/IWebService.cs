@@ -6,6 +6,6 @@ namespace Assets.Scripts.Services
     interface IWebService
     {
         WebServiceDto GetEncrypted(string url, string queryString);
-        WebServiceDto PostEcrypted(string url, object data);
+        WebServiceDto PostEncrypted(string url, object data);
     }
 }

@@ -30,7 +30,7 @@ namespace Assets._Project.Scripts
             var dropManager = GetComponent<DropManager>();
             if (dropManager != null)
             {
-                dropManager.Dropitem(transform.position);
+                dropManager.DropItem(transform.position);
             }
             Destroy(gameObject);
         }

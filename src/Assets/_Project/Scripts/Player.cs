@@ -27,7 +27,7 @@ namespace Assets._Project.Scripts
         /// </summary>
         public void ChasePlayer(string enemyName)
         {
-            backgroundMusic.PlayBatttleSound();
+            backgroundMusic.PlayBattleSound();
         }
     }
 }

@@ -18,7 +18,7 @@ namespace Assets._Project.Scripts.Artifacts {
         /// the roll. If none does, the item with the highest DropChance drops. Example: chances 30
         /// and 60 with a roll of 45 drop the 60 item. Expects at least one item.
         /// </summary>
-        public void Dropitem(Vector3 position) {
+        public void DropItem(Vector3 position) {
             // Masking keeps the tick count within non-negative Int32 range before the cast.
             var random = new Random((Int32)(DateTime.Now.Ticks & Int32.MaxValue));
             Int32 i = 0;
