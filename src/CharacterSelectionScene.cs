@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
+using Assets._Project.Scripts;
 
 public class CharacterSelectionScene : MonoBehaviour {
 
@@ -46,11 +47,11 @@ public class CharacterSelectionScene : MonoBehaviour {
 
 
 		// Stored as the enum's integer; readers need the same key and enum order.
-		PlayerPrefs.SetInt ("ChosenCharacterClass", (int)selection);
+		PlayerPrefs.SetInt (Constants.ChosenCharacterClass, (int)selection);
 
 		// Without an overlay instance nothing loads, but the choice is still saved.
 		if (Demo_LoadingOverlay.Instance != null) {
-			Demo_LoadingOverlay.Instance.LoadScene ("Level_1");
+			Demo_LoadingOverlay.Instance.LoadScene (Constants.Level1SceneName);
 		}
 
 	}

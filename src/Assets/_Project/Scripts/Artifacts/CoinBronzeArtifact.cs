@@ -17,7 +17,7 @@ namespace Assets._Project.Scripts.Artifacts {
                 // This flag is shared by all coin types, so the hint appears only on the first
                 // coin picked up.
                 if (!NotificationManager.Instance.IsPlayerNotifiedAboutCoins) {
-                    NotificationManager.Instance.Notify(LanguageManager.Instance.GetTextValue("CoinsNotificationHeader"), LanguageManager.Instance.GetTextValue("CoinsNotificationText"), 7f);
+                    NotificationManager.Instance.Notify(LanguageManager.Instance.GetTextValue(NotificationManager.CoinsNotificationHeader), LanguageManager.Instance.GetTextValue(NotificationManager.CoinsNotificationText), 7f);
                     NotificationManager.Instance.IsPlayerNotifiedAboutCoins = true;
                 }
                 // This destroys the coin's own object, unlike relics, which destroy their parent.

@@ -16,7 +16,7 @@ namespace Assets._Project.Scripts.Artifacts {
                 // This flag is shared with the bronze and silver coins, so the hint appears once
                 // per run.
                 if (!NotificationManager.Instance.IsPlayerNotifiedAboutCoins) {
-                    NotificationManager.Instance.Notify(LanguageManager.Instance.GetTextValue("CoinsNotificationHeader"), LanguageManager.Instance.GetTextValue("CoinsNotificationText"), 7f);
+                    NotificationManager.Instance.Notify(LanguageManager.Instance.GetTextValue(NotificationManager.CoinsNotificationHeader), LanguageManager.Instance.GetTextValue(NotificationManager.CoinsNotificationText), 7f);
                     NotificationManager.Instance.IsPlayerNotifiedAboutCoins = true;
                 }
                 // The sound is not cut off, because PlayClipAtPoint plays on its own temporary

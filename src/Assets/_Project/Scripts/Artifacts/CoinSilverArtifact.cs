@@ -17,7 +17,7 @@ namespace Assets._Project.Scripts.Artifacts {
                 // This flag is shared by all coin types, so only the first coin of any kind shows
                 // the 7-second hint.
                 if (!NotificationManager.Instance.IsPlayerNotifiedAboutCoins) {
-                    NotificationManager.Instance.Notify(LanguageManager.Instance.GetTextValue("CoinsNotificationHeader"), LanguageManager.Instance.GetTextValue("CoinsNotificationText"), 7f);
+                    NotificationManager.Instance.Notify(LanguageManager.Instance.GetTextValue(NotificationManager.CoinsNotificationHeader), LanguageManager.Instance.GetTextValue(NotificationManager.CoinsNotificationText), 7f);
                     NotificationManager.Instance.IsPlayerNotifiedAboutCoins = true;
                 }
                 Destroy(transform.gameObject);

@@ -11,7 +11,7 @@ namespace Assets._Project.Scripts.Artifacts {
                 // object must have that exact name.
                 GameObject.Find("Player").GetComponent<Player>().HasArtifact = true;
                 // The pickup notice stays for 4 seconds.
-                NotificationManager.Instance.Notify(LanguageManager.Instance.GetTextValue("InfoHeader"), LanguageManager.Instance.GetTextValue("GoldenStatuePickupText"), 4f);
+                NotificationManager.Instance.Notify(LanguageManager.Instance.GetTextValue(NotificationManager.InfoHeader), LanguageManager.Instance.GetTextValue(NotificationManager.GoldenStatuePickupText), 4f);
                 Destroy(transform.parent.gameObject);
             }
         }
