@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Assets._Project.Scripts.Weapon;
 using UnityEngine;
-using Object = System.Object;
 
 namespace Assets._Project.Scripts
 {
@@ -166,15 +165,12 @@ namespace Assets._Project.Scripts
 
         IEnumerator FireCoroutine()
         {
-            YieldInstruction yieldInstruction;
             while (true)
             {
                 Fire();
                 // Wait time is read again on each pass, so boosts picked up mid-burst affect the
                 // next shot.
-                var waitTime = GetWeaponWaitTime();
-                yieldInstruction = new WaitForSeconds(waitTime);
-                yield return yieldInstruction;
+                yield return new WaitForSeconds(GetWeaponWaitTime());
             }
         }
 
