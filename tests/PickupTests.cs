@@ -38,14 +38,17 @@ namespace Tests
             Assert.Null(GameObject.Find("RelicTrigger"));
         }
 
-        [Fact]
-        public void CoinsGiveExperienceAndPlayTheirClipAndOnlyTheFirstShowsTheHint()
+        [Theory]
+        [InlineData(typeof(CoinBronzeArtifact), 10)]
+        [InlineData(typeof(CoinSilverArtifact), 50)]
+        [InlineData(typeof(CoinGoldArtifact), 100)]
+        public void CoinsGiveExperienceAndPlayTheirClipAndOnlyTheFirstShowsTheHint(Type first, int firstExperience)
         {
             Scene.New();
             var notifications = Scene.Notifications();
             var player = Scene.Player().GetComponent<Collider>();
-            var coins = new[] { typeof(CoinBronzeArtifact), typeof(CoinSilverArtifact), typeof(CoinGoldArtifact) };
-            var experience = new[] { 10, 60, 160 };
+            var coins = new[] { first, typeof(CoinBronzeArtifact) };
+            var experience = new[] { firstExperience, firstExperience + 10 };
             for (var i = 0; i < coins.Length; i++)
             {
                 var coin = new GameObject("Coin" + i);
